@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api {
+	/// <summary>
+	/// Screen anchor passed when a banner view is created.
+	/// </summary>
+	public enum AdPosition {
+		Top = 0,
+		Bottom = 1,
+		TopLeft = 2,
+		TopRight = 3,
+		BottomLeft = 4,
+		BottomRight = 5,
+	}
+}
