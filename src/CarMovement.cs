@@ -53,6 +53,7 @@ public class CarMovement : MonoBehaviour {
 		touchInput = UserTouchInput.NoInput;
 		missileScript = missile.GetComponent<Missile>();
 		distanceCovered = 0f;
+		score = 0;
 		missileCount = 5;
 		carSpeed = speed;
 		carLife = 5;
@@ -94,7 +95,7 @@ public class CarMovement : MonoBehaviour {
 
 			// Without boost, speed eases back toward the base speed: up by 0.04 or down by 0.05
 			// per frame, not per second, so the rate depends on frame rate.
-			if (touchInput != UserTouchInput.Boost)
+			if (touchInput != UserTouchInput.Nitro)
 			{
 				nitroRender.enabled = false;
 				if (carSpeed < speed)
@@ -161,7 +162,7 @@ public class CarMovement : MonoBehaviour {
 				accelInput = UserAccelInput.NoInput;
 				
 			}
-			if (touchInput == UserTouchInput.Boost)
+			if (touchInput == UserTouchInput.Nitro)
 			{
 				nitroRender.enabled = true;
 				// Boost can reach about 1.5 times the base speed; the check comes before the add,

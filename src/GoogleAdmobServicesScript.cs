@@ -71,6 +71,11 @@ public class GoogleAdmobServicesScript : MonoBehaviour {
 		this.bannerView.Show ();
 	}
 
+	internal void HidebannerAd()
+	{
+		this.bannerView.Hide ();
+	}
+
 	internal void ShowInterstitialAd()
 	{
 		this._showInterstitial();

@@ -47,8 +47,8 @@ public class HUD : MonoBehaviour {
 	void OnGUI()
 	{
 		// The top bar shows during play and also during the countdown, while the state is still
-		// None.
-		if(GameEventsManager.GameState == GameEventsManager.eGameEventSignals.GameStart || GameEventsManager.GameState == GameEventsManager.eGameEventSignals.None)
+		// GameReady.
+		if(GameEventsManager.GameState == GameEventsManager.eGameEventSignals.GameStart || GameEventsManager.GameState == GameEventsManager.eGameEventSignals.GameReady)
 		{
 			GUI.DrawTexture(PseudoRect.SetRect(0,0,480,90),HUDBg);
 
@@ -96,17 +96,12 @@ public class HUD : MonoBehaviour {
 		}
 		
 
-		if (GameEventsManager.GameState == GameEventsManager.eGameEventSignals.None) { 
+		if (GameEventsManager.GameState == GameEventsManager.eGameEventSignals.GameReady) { 
 
 			// stateTime falls at half of real time, so going from 5 to 1 takes 8 seconds.
 			// (int)(stateTime-1) shows 4 for a moment, then 3, 2 and 1 for two seconds each. GO
-			// shows once stateTime is at or below 2, and GameStart fires at 1.
-			if (stateTime <= 1) {
-				GameEventsManager.TriggerGameEvent (GameEventsManager.eGameEventSignals.GameStart);
-
-			} else {	
-				stateTime -= Time.deltaTime / 2.0f;
-			}
+			// shows once stateTime is at or below 2, and GameStart fires at 1. The numbers are drawn
+			// before stateTime falls, so the first frame shows 4.
 			GUI.Label(PseudoRect.SetRect(100, 300, 280, 60), " READY ",readyStyle);
 			if (stateTime > 2) 
 			{
@@ -114,6 +109,12 @@ public class HUD : MonoBehaviour {
 			} else	
 			{
 				GUI.Label(PseudoRect.SetRect(100, 400, 280, 60), " GO..!!", readyStyle);
+			}
+			if (stateTime <= 1) {
+				GameEventsManager.TriggerGameEvent (GameEventsManager.eGameEventSignals.GameStart);
+
+			} else {	
+				stateTime -= Time.deltaTime / 2.0f;
 			}
 		}
 		// After GameStart, GO stays up until the remaining stateTime (about 1) runs out at full

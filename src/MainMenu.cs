@@ -59,6 +59,7 @@ public class MainMenu : MonoBehaviour {
 
 	void stopBannerAds()
 	{
+		GoogleAdmobServicesScript.instance.HidebannerAd();
 	}
 
 	void Update()
