@@ -37,15 +37,16 @@ public class FiveCarManager : MonoBehaviour {
 				carStart = false;
 				checkOnce = false;
 
-				// Realign the car that pulled ahead with the row; it moved on its own, so it is
-				// out of place.
-				carList[selectedCarIndex].transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+				// Realign the car that pulled ahead with the row, in its own lane; it moved on its
+				// own, so it is out of place.
+				carList[selectedCarIndex].transform.position = new Vector3(carList[selectedCarIndex].transform.position.x, transform.position.y, transform.position.z);
 
 				for (int i = 0; i < carList.Count; i++)
 				{
 					carList[i].GetComponent<SpriteRenderer>().enabled = true;
 					carList[i].GetComponent<BoxCollider2D>().enabled = true;
 					carList[i].GetComponent<FiveCarChildController>().speed = 0f;
+					carList[i].GetComponent<FiveCarChildController>().enabled = true;
 				}
 
 			}
