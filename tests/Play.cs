@@ -7,6 +7,10 @@ using Xunit;
 /// <summary>Starts MainGame as the example builds it, from a state each test sets itself.</summary>
 static class Play {
 
+	public static GameObject Hero { get { return GameObject.Find("HeroCar"); } }
+
+	public static CarMovement Car { get { return Hero.GetComponent<CarMovement>(); } }
+
 	public static void Start(int firstTime = 0, int bestScore = 0)
 	{
 		Host.Reset();
@@ -27,16 +31,43 @@ static class Play {
 		Host.Run(1);
 	}
 
-	/// <summary>Play, then the 8 s countdown, until the run starts.</summary>
-	public static void ToRun(int firstTime = 0)
+	/// <summary>Play, then the countdown, until the run has started. The first run has no traffic
+	/// before distance 200.</summary>
+	public static void ToRun(int firstTime = 1)
 	{
 		Start(firstTime);
 		Click("playButtonStyle");
-		Host.Run(240);
+		Host.Run(242);
 	}
 
-	public static bool Said(string line)
+	/// <summary>Holds a key for some frames.</summary>
+	public static void Hold(KeyCode key, int frames)
 	{
-		return Host.Said.Contains(line);
+		Host.Keys.Add(key);
+		Host.Run(frames);
+		Host.Keys.Remove(key);
+	}
+
+	/// <summary>Takes an obstacle from the pool and starts it, as ObstacleGeneration does.</summary>
+	public static GameObject Obstacle(string name, float x, float ahead)
+	{
+		GameObject obstacle = GameObject.Find("Game").GetComponent<ObstaclePooling>().RemoveObstacleFromPool(name);
+		obstacle.transform.position = new Vector3(x, Hero.transform.position.y + ahead, 0f);
+		ObstacleGeneration.activeObstacleList.Add(obstacle);
+		if (name == "FiveCar")
+		{
+			obstacle.GetComponent<FiveCarManager>().carStart = true;
+		}
+		else
+		{
+			obstacle.GetComponent<CarZigZag>().switchingProbability = 0f;
+			obstacle.GetComponent<CarZigZag>().carStart = true;
+		}
+		return obstacle;
+	}
+
+	public static int Said(string line)
+	{
+		return Host.Said.Count(s => s == line);
 	}
 }
