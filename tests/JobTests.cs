@@ -109,6 +109,9 @@ public class JobTests {
 	public void ArrowsAndTiltSteerWithinTheRoad()
 	{
 		Play.ToRun();
+		Host.Tilt = new Vector3(0.05f, 0f, 0f);
+		Host.Run(30);
+		Assert.Equal(0f, Play.Hero.transform.position.x);
 		Play.Hold(KeyCode.RightArrow, 20);
 		Assert.True(Play.Hero.transform.position.x > 0.5f);
 		Play.Hold(KeyCode.RightArrow, 60);
@@ -116,10 +119,6 @@ public class JobTests {
 		Host.Tilt = new Vector3(-0.5f, 0f, 0f);
 		Host.Run(60);
 		Assert.True(Play.Hero.transform.position.x < 0f);
-		Host.Tilt = new Vector3(-0.05f, 0f, 0f);
-		float x = Play.Hero.transform.position.x;
-		Host.Run(30);
-		Assert.InRange(Play.Hero.transform.position.x - x, -0.2f, 0.2f);
 	}
 
 	[Fact]
@@ -258,6 +257,9 @@ public class JobTests {
 		Host.Run(60);
 		Assert.Equal(1, CoinGeneration.coinCount);
 		Assert.False(coin.GetComponent<SpriteRenderer>().enabled);
+		Play.Hero.transform.position = new Vector3(coin.transform.position.x, coin.transform.position.y - 2f, 0f);
+		Host.Run(10);
+		Assert.Equal(1, CoinGeneration.coinCount);
 		Host.Run(130);
 		Assert.Equal(1, CoinGeneration.coinCount);
 		Assert.True(coin.GetComponent<SpriteRenderer>().enabled);
