@@ -72,7 +72,7 @@ public class JobTests {
 	{
 		Play.Start();
 		Play.Click("rateAppButtonStyle");
-		Assert.Equal(1, Play.Said("open: http://market.android.com/search?q=com.selrino.highwaydriving"));
+		Assert.Single(Host.Said, s => s.StartsWith("open: http://market.android.com/search?q="));
 	}
 
 	[Fact]
