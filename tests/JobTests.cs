@@ -145,7 +145,7 @@ public class JobTests {
 		Assert.Equal(4, CarMovement.missileCount);
 		Host.Run(10);
 		Assert.Equal(1, Play.Said("sound: explosion"));
-		Assert.Contains(car, GameObject.Find("Game").GetComponent<ObstaclePooling>().obstaclePoolList);
+		Assert.Contains(car, Play.Pooling.obstaclePoolList);
 		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
 		Host.Run(60);
 		Assert.Null(GameObject.Find("Explosion(Clone)"));
@@ -168,9 +168,8 @@ public class JobTests {
 		Assert.NotEmpty(ObstacleGeneration.activeObstacleList);
 		Assert.All(ObstacleGeneration.activeObstacleList, o => Assert.True(o.transform.position.y > Play.Hero.transform.position.y));
 		GameObject first = ObstacleGeneration.activeObstacleList[0];
-		ObstaclePooling pooling = GameObject.Find("Game").GetComponent<ObstaclePooling>();
 		Play.Hero.GetComponent<BoxCollider2D>().enabled = false;
-		while (!pooling.obstaclePoolList.Contains(first))
+		while (!Play.Pooling.obstaclePoolList.Contains(first))
 		{
 			Host.Run(1);
 		}

@@ -11,6 +11,8 @@ static class Play {
 
 	public static CarMovement Car { get { return Hero.GetComponent<CarMovement>(); } }
 
+	public static ObstaclePooling Pooling { get { return GameObject.Find("Game").GetComponent<ObstaclePooling>(); } }
+
 	public static void Start(int firstTime = 0, int bestScore = 0)
 	{
 		Host.Reset();
@@ -51,7 +53,7 @@ static class Play {
 	/// <summary>Takes an obstacle from the pool and starts it, as ObstacleGeneration does.</summary>
 	public static GameObject Obstacle(string name, float x, float ahead)
 	{
-		GameObject obstacle = GameObject.Find("Game").GetComponent<ObstaclePooling>().RemoveObstacleFromPool(name);
+		GameObject obstacle = Pooling.RemoveObstacleFromPool(name);
 		obstacle.transform.position = new Vector3(x, Hero.transform.position.y + ahead, 0f);
 		ObstacleGeneration.activeObstacleList.Add(obstacle);
 		if (name == "FiveCar")

@@ -6,8 +6,6 @@ using static GameEventsManager.eGameEventSignals;
 /// <summary>The rules that the jobs rest on.</summary>
 public class RuleTests {
 
-	static ObstaclePooling Pooling { get { return GameObject.Find("Game").GetComponent<ObstaclePooling>(); } }
-
 	[Theory]
 	[InlineData(100f, 7f, new[] { "Car1", "Car2", "Bike1" })]
 	[InlineData(500f, 6f, new[] { "Car1", "Car2", "Car3", "Car4", "Bike1", "MTruck1", "MTruck2", "DirtCar", "FiveCar" })]
@@ -54,16 +52,16 @@ public class RuleTests {
 	public void PoolGivesBackAnObstacleByNameOrMakesOne()
 	{
 		Play.Start();
-		GameObject made = Pooling.RemoveObstacleFromPool("MTruck1");
+		GameObject made = Play.Pooling.RemoveObstacleFromPool("MTruck1");
 		Assert.Equal("MTruck1", made.name);
 		Assert.Equal(-100f, made.transform.position.y);
-		Pooling.AddObstacleInPool(made);
-		Assert.Same(Pooling.parent.transform, made.transform.parent);
-		Assert.Null(Pooling.RemoveObstacleFromPool("Car1").transform.parent);
-		Assert.Same(made, Pooling.RemoveObstacleFromPool("MTruck1"));
+		Play.Pooling.AddObstacleInPool(made);
+		Assert.Same(Play.Pooling.parent.transform, made.transform.parent);
+		Assert.Null(Play.Pooling.RemoveObstacleFromPool("Car1").transform.parent);
+		Assert.Same(made, Play.Pooling.RemoveObstacleFromPool("MTruck1"));
 		Assert.Null(made.transform.parent);
-		Assert.Empty(Pooling.obstaclePoolList);
-		Assert.NotSame(made, Pooling.RemoveObstacleFromPool("MTruck1"));
+		Assert.Empty(Play.Pooling.obstaclePoolList);
+		Assert.NotSame(made, Play.Pooling.RemoveObstacleFromPool("MTruck1"));
 	}
 
 	[Fact]

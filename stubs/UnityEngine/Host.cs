@@ -57,10 +57,7 @@ namespace UnityEngine
 		{
 			foreach (Transform t in prefab.GetComponentsInChildren<Transform>())
 			{
-				t.gameObject.live = false;
-				objects.Remove(t.gameObject);
-				behaviours.RemoveAll(b => b.gameObject == t.gameObject);
-				toAwake.RemoveAll(b => b.gameObject == t.gameObject);
+				Forget(t.gameObject);
 			}
 			prefabs[prefab.name] = prefab;
 		}
@@ -73,13 +70,7 @@ namespace UnityEngine
 		/// <summary>Destroys every object but the DontDestroyOnLoad ones, builds the scene and wakes it.</summary>
 		public static void Load(string name)
 		{
-			foreach (GameObject go in objects.ToArray())
-			{
-				if (go.transform.parent == null && !go.kept)
-				{
-					Unload(go);
-				}
-			}
+			UnloadRoots(false);
 			scenes[name]();
 			AwakePending();
 		}
@@ -87,13 +78,7 @@ namespace UnityEngine
 		/// <summary>Unloads everything and clears input, time and what was said, for a fresh start.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray())
-			{
-				if (go.transform.parent == null)
-				{
-					Unload(go);
-				}
-			}
+			UnloadRoots(true);
 			prefabs.Clear();
 			scenes.Clear();
 			invokes.Clear();
@@ -131,13 +116,7 @@ namespace UnityEngine
 					Send(b, "Start");
 				}
 			}
-			foreach (MonoBehaviour b in behaviours.ToArray())
-			{
-				if (b.started && b.enabled && b.gameObject.live)
-				{
-					Send(b, "Update");
-				}
-			}
+			Broadcast("Update");
 			Collide();
 			scaledTime += Time.deltaTime;
 			foreach (Invocation due in invokes.Where(v => v.due <= scaledTime).ToArray())
@@ -147,13 +126,7 @@ namespace UnityEngine
 			}
 			Labels.Clear();
 			Buttons.Clear();
-			foreach (MonoBehaviour b in behaviours.ToArray())
-			{
-				if (b.started && b.enabled && b.gameObject.live)
-				{
-					Send(b, "OnGUI");
-				}
-			}
+			Broadcast("OnGUI");
 			Click = null;
 			frameCount++;
 			foreach (GameObject go in toDestroy.ToArray())
@@ -207,6 +180,18 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Sends a message to every started, enabled behaviour of a live object.</summary>
+		static void Broadcast(string message)
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+			{
+				if (b.started && b.enabled)
+				{
+					Send(b, message);
+				}
+			}
+		}
+
 		static bool Overlap(BoxCollider2D a, BoxCollider2D b)
 		{
 			Vector3 pa = a.transform.position, pb = b.transform.position;
@@ -231,7 +216,7 @@ namespace UnityEngine
 			}
 			if (method != null && b.gameObject.live)
 			{
-				method.Invoke(b, method.GetParameters().Length == 0 ? null : arguments);
+				method.Invoke(b, arguments);
 			}
 		}
 
@@ -262,12 +247,31 @@ namespace UnityEngine
 					}
 					Send(b, "OnDestroy");
 				}
-				t.gameObject.live = false;
-				objects.Remove(t.gameObject);
-				behaviours.RemoveAll(b => b.gameObject == t.gameObject);
-				invokes.RemoveAll(v => v.behaviour.gameObject == t.gameObject);
+				Forget(t.gameObject);
 			}
 			go.transform.Adopt(null);
+		}
+
+		/// <summary>Unloads every root object, or all but the DontDestroyOnLoad ones.</summary>
+		static void UnloadRoots(bool all)
+		{
+			foreach (GameObject go in objects.ToArray())
+			{
+				if (go.transform.parent == null && (all || !go.kept))
+				{
+					Unload(go);
+				}
+			}
+		}
+
+		/// <summary>Takes an object out of the scene: no more messages, lookups or Invokes.</summary>
+		static void Forget(GameObject go)
+		{
+			go.live = false;
+			objects.Remove(go);
+			behaviours.RemoveAll(b => b.gameObject == go);
+			toAwake.RemoveAll(b => b.gameObject == go);
+			invokes.RemoveAll(v => v.behaviour.gameObject == go);
 		}
 
 		/// <summary>A fresh copy of the prefab and its children; references inside the prefab point
