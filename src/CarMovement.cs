@@ -182,9 +182,10 @@ public class CarMovement : MonoBehaviour {
 				touchInput = UserTouchInput.NoInput;
 			}
 		
-			// Base speed rises by 1.5 once per 300 units of distance, while the remainder is in
-			// (0, 5), up to a cap; speedIncreased stops it repeating within that window.
-			if (distanceCovered % 300f > 0 && distanceCovered % 300f < 5 && speed < 12f && (!speedIncreased))
+			// Base speed rises by 1.5 once per 300 units of distance, from the first 300, while the
+			// remainder is in (0, 5), up to a cap; speedIncreased stops it repeating within that
+			// window.
+			if (distanceCovered > 300f && distanceCovered % 300f > 0 && distanceCovered % 300f < 5 && speed < 12f && (!speedIncreased))
 			{
 				speed += 1.5f;
 				speedIncreased = true;
@@ -243,7 +244,10 @@ public class CarMovement : MonoBehaviour {
 	{
 		if (firstTime != 0 && GameEventsManager.GameState == GameEventsManager.eGameEventSignals.GameStart)
 		{
-			tutorialTime += Time.deltaTime;
+			if (Event.current.type == EventType.Repaint)
+			{
+				tutorialTime += Time.deltaTime;
+			}
 			// Tutorial timeline in seconds: steering 6-16, nitro 20-30, shoot 35-45, then closing
 			// lines 50-63.
 			if (tutorialTime > 6f && tutorialTime < 16f)
@@ -252,7 +256,8 @@ public class CarMovement : MonoBehaviour {
 				GUI.Label(PseudoRect.SetRect(80f, 300f, 320f, 80f), "To", tutorialStyle);
 				GUI.Label(PseudoRect.SetRect(80f, 400f, 320f, 80f), "Steer", tutorialStyle);
 
-				// The phone icon swings between -30 and +30 degrees, one degree per OnGUI call.
+				// The phone icon swings between -30 and +30 degrees, one degree per frame, on
+				// the repaint event.
 				if (angle < -30f && angleDec)
 				{
 					angle = -30f;
@@ -265,11 +270,11 @@ public class CarMovement : MonoBehaviour {
 					angleDec = true;
 					angleInc = false;
 				}
-				if (angleInc)
+				if (angleInc && Event.current.type == EventType.Repaint)
 				{
 					angle++;
 				}
-				else if (angleDec)
+				else if (angleDec && Event.current.type == EventType.Repaint)
 				{
 					angle--;
 				}

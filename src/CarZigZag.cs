@@ -47,6 +47,7 @@ public class CarZigZag : MonoBehaviour {
 			if (heroCarTransform.position.y - transform.position.y > 4f && ObstacleGeneration.activeObstacleList.Contains(this.gameObject))
 			{
 				switchLane = false;
+				checkOnce = false;
 				transform.position = new Vector3(initialPositionX, -100f, 0f);
 				ObstacleGeneration.activeObstacleList.Remove(this.gameObject);
 				obstaclePooling.AddObstacleInPool(this.gameObject);

@@ -55,7 +55,7 @@ public class FiveCarManager : MonoBehaviour {
 				transform.Translate(0f, speed * Time.deltaTime, 0f);
 			}
 			
-			if (transform.position.y - heroCarTransform.position.y < 7f && !checkOnce)
+			if (carStart && transform.position.y - heroCarTransform.position.y < 7f && !checkOnce)
 			{
 				checkOnce = true;
 				// Random.Range(0, 5) picks an index from 0 to 4, so carList must hold at least

@@ -98,7 +98,8 @@ public class HUD : MonoBehaviour {
 
 		if (GameEventsManager.GameState == GameEventsManager.eGameEventSignals.GameReady) { 
 
-			// stateTime falls at half of real time, so going from 5 to 1 takes 8 seconds.
+			// stateTime falls once a frame, on the repaint event, at half of real time, so going from
+			// 5 to 1 takes 8 seconds.
 			// (int)(stateTime-1) shows 4 for a moment, then 3, 2 and 1 for two seconds each. GO
 			// shows once stateTime is at or below 2, and GameStart fires at 1. The numbers are drawn
 			// before stateTime falls, so the first frame shows 4.
@@ -113,7 +114,7 @@ public class HUD : MonoBehaviour {
 			if (stateTime <= 1) {
 				GameEventsManager.TriggerGameEvent (GameEventsManager.eGameEventSignals.GameStart);
 
-			} else {	
+			} else if (Event.current.type == EventType.Repaint) {	
 				stateTime -= Time.deltaTime / 2.0f;
 			}
 		}
@@ -123,7 +124,10 @@ public class HUD : MonoBehaviour {
 		{
 			GUI.Label(PseudoRect.SetRect(100, 300, 280, 60), " READY ",readyStyle);
 			GUI.Label(PseudoRect.SetRect(100, 400, 280, 60), " GO..!!", readyStyle);
-			stateTime -= Time.deltaTime;
+			if (Event.current.type == EventType.Repaint)
+			{
+				stateTime -= Time.deltaTime;
+			}
 		}
 	}
 

@@ -78,7 +78,28 @@ public class RuleTests {
 			Host.Run(1);
 		}
 		Assert.Equal(new[] { -1.4f, -0.7f, 0f, 0.7f, 1.4f }, row.GetComponent<FiveCarManager>().carList.Select(c => (float)System.Math.Round(c.transform.position.x, 2)));
-		Assert.All(row.GetComponent<FiveCarManager>().carList, c => Assert.True(c.GetComponent<SpriteRenderer>().enabled && c.GetComponent<BoxCollider2D>().enabled && c.GetComponent<FiveCarChildController>().enabled));
+		Assert.All(row.GetComponent<FiveCarManager>().carList, c => Assert.True(c.GetComponent<SpriteRenderer>().enabled && c.GetComponent<BoxCollider2D>().enabled && c.GetComponent<FiveCarChildController>().enabled && c.GetComponent<FiveCarChildController>().speed == 0f));
+	}
+
+	[Fact]
+	public void TrafficCarMaySwerveOnceEachTrip()
+	{
+		Play.ToRun();
+		Play.Hero.GetComponent<BoxCollider2D>().enabled = false;
+		GameObject first = null;
+		for (int trip = 0; trip < 2; trip++)
+		{
+			GameObject car = Play.Obstacle("Car1", 0.7f, 6f);
+			Assert.Same(first ?? car, car);
+			first = car;
+			car.GetComponent<CarZigZag>().switchingProbability = 10f;
+			Host.Run(30);
+			Assert.True(System.Math.Abs(car.transform.position.x - 0.7f) > 0.5f);
+			while (ObstacleGeneration.activeObstacleList.Contains(car))
+			{
+				Host.Run(1);
+			}
+		}
 	}
 
 	[Fact]
@@ -86,8 +107,8 @@ public class RuleTests {
 	{
 		Play.ToRun();
 		Play.Hero.GetComponent<BoxCollider2D>().enabled = false;
-		Assert.Equal(7.5f, Play.Car.speed);
-		foreach (float expected in new[] { 9f, 10.5f, 12f, 12f })
+		Assert.Equal(6f, Play.Car.speed);
+		foreach (float expected in new[] { 7.5f, 9f, 10.5f, 12f, 12f })
 		{
 			CarMovement.distanceCovered += 300f - CarMovement.distanceCovered % 300f - 1f;
 			Host.Run(30);

@@ -69,6 +69,18 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType
+	{
+		Repaint
+	}
+
+	/// <summary>The GUI event being handled. The host calls OnGUI once a frame, as the repaint.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	/// <summary>Int values, kept in a small file in the working directory.</summary>
 	public static class PlayerPrefs
 	{
