@@ -21,7 +21,7 @@ public class FiveCarChildController : MonoBehaviour {
 			transform.Translate(0f, speed * Time.deltaTime, 0f);
 
 			// It pulls ahead of the row by up to 3 units, then stops moving on its own.
-			if (transform.position.y - transform.parent.transform.position.y > 3f)
+			if (transform.position.y - transform.parent.position.y > 3f)
 			{
 				speed = 0f;
 			}

@@ -28,11 +28,9 @@ public class GameEventsManager {
 	static GameEventsManager()
 	{
 		s_mapGameEvents = new Dictionary<eGameEventSignals, EventHandler>();
-		System.Array arr = System.Enum.GetValues(typeof(eGameEventSignals));
-		
-		foreach (var item in arr)
+		foreach (eGameEventSignals item in System.Enum.GetValues(typeof(eGameEventSignals)))
 		{
-			s_mapGameEvents.Add((eGameEventSignals)item, null);
+			s_mapGameEvents.Add(item, null);
 		}
 	}
 	

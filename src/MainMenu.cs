@@ -34,7 +34,7 @@ public class MainMenu : MonoBehaviour {
 	void Start () 
 	{
 		GameEventsManager.RegisterEvent (GameEventsManager.eGameEventSignals.GameMenu, stopBannerAds);
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Resets timeScale, because pausing sets it to 0 and the value survives scene loads.
 		Time.timeScale = 1;
 

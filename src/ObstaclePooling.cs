@@ -30,7 +30,7 @@ public class ObstaclePooling : MonoBehaviour {
 	/// </summary>
 	public GameObject RemoveObstacleFromPool(string name) {
 		for(int i=0;i<obstaclePoolList.Count;i++) {
-			if(obstaclePoolList[i].gameObject.name==name) {
+			if(obstaclePoolList[i].name==name) {
 				GameObject obj = obstaclePoolList[i];
 				obstaclePoolList[i].transform.parent = null;
 				obstaclePoolList.Remove(obstaclePoolList[i]);
