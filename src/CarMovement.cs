@@ -231,8 +231,7 @@ public class CarMovement : MonoBehaviour {
 		{
 			// The best score is saved at the moment of the fatal hit, compared against the stored
 			// value.
-			int tempScore = PlayerPrefs.GetInt("BestScore", 0);
-			if (tempScore < score)
+			if (PlayerPrefs.GetInt("BestScore", 0) < score)
 			{
 				PlayerPrefs.SetInt("BestScore", score);
 				GameOver.bestScore = score;

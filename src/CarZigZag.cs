@@ -121,8 +121,7 @@ public class CarZigZag : MonoBehaviour {
 	{
 		if (heroCarTransform.position.x - transform.position.x > 0)
 		{
-			int temp = Random.Range(0, 11);
-			if (temp <= 8)
+			if (Random.Range(0, 11) <= 8)
 			{
 				xSwitchingDistance = Random.Range(0.5f, xRightExtremePoint);
 				xSpeed = 1.5f;
@@ -135,8 +134,7 @@ public class CarZigZag : MonoBehaviour {
 		}
 		if (heroCarTransform.position.x - transform.position.x < 0)
 		{
-			int temp = Random.Range(0, 11);
-			if (temp <= 8)
+			if (Random.Range(0, 11) <= 8)
 			{
 				xSwitchingDistance = Random.Range(xLeftExtremePoint, -0.5f);
 				xSpeed = -1.5f;

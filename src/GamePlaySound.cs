@@ -14,8 +14,7 @@ public class GamePlaySound : MonoBehaviour {
 	void Start () {
 		
 		sounds = new List<AudioSource>();
-		AudioSource[] audioAll = gameObject.GetComponents<AudioSource>();
-		foreach (AudioSource a in audioAll)
+		foreach (AudioSource a in gameObject.GetComponents<AudioSource>())
 		{
 			sounds.Add(a);
 		}

@@ -72,12 +72,12 @@ public class HUD : MonoBehaviour {
 			GUI.Label(PseudoRect.SetRect(70, 0, 50, 50), CoinGeneration.coinCount.ToString(), smallFontStyle);
 
 			//Display Missile Icon 
-			Matrix4x4 temp = GUI.matrix;
+			Matrix4x4 backupMatrix = GUI.matrix;
 			// Rotates the missile icon 25 degrees about its pivot. The saved matrix is restored so
 			// later elements are drawn unrotated.
 			GUIUtility.RotateAroundPivot(25f, new Vector2(27,67));
 			GUI.DrawTexture(PseudoRect.SetRect(23,40,35,35),missileIcon);
-			GUI.matrix = temp;
+			GUI.matrix = backupMatrix;
 
 			//Display Missile Number
 			GUI.Label(PseudoRect.SetRect(70,50,50,35),CarMovement.missileCount.ToString(),missileFontStyle);

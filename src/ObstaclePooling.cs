@@ -37,12 +37,12 @@ public class ObstaclePooling : MonoBehaviour {
 				return obj;
 			}
 		}
-		GameObject obj1 = Instantiate(Resources.Load(name)) as GameObject;
-		obj1.transform.position = new Vector3(0, -100, 0);
+		GameObject newObstacle = Instantiate(Resources.Load(name)) as GameObject;
+		newObstacle.transform.position = new Vector3(0, -100, 0);
 		// Instantiate adds "(Clone)" to the name. Overwriting it keeps name lookups and the
 		// FiveCar check working.
-		obj1.name = name;
-		return obj1;
+		newObstacle.name = name;
+		return newObstacle;
 	}
 }
 /// <summary>

@@ -9,16 +9,9 @@ public class PseudoRect {
 	static float yRatio = Screen.height/800.0f;
 
 	public static Rect SetRect(float x, float y, float w, float h) {
-		float x1 = x*xRatio;
-		float y1 = y*yRatio;
-		float w1 = w*xRatio;
-		float h1 = h*yRatio;
-
-		return new Rect(x1, y1, w1, h1);
+		return new Rect(x*xRatio, y*yRatio, w*xRatio, h*yRatio);
 	}
 	public static Vector2 SetPointXY(float x, float y) {
-		float x1 = x*xRatio;
-		float y1 = y*yRatio;
-		return new Vector2(x1, y1);
+		return new Vector2(x*xRatio, y*yRatio);
 	}
 }

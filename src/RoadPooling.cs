@@ -32,11 +32,10 @@ public class RoadPooling : MonoBehaviour {
 		// Every road prefab needs a child named "EndRoad". The first piece is recycled once the
 		// camera is more than 10 units past it.
 		if((Camera.main.transform.position.y - FindChildObject(roadList[0], "EndRoad").transform.position.y)>10) {
-			GameObject temp = roadList[0];
+			GameObject passedRoad = roadList[0];
 			roadList.Remove(roadList[0]);
-			GameObject tempChild1 = FindChildObject(roadList[roadList.Count-1], "EndRoad");
-			temp.transform.position = tempChild1.transform.position;
-			roadList.Add(temp);
+			passedRoad.transform.position = FindChildObject(roadList[roadList.Count-1], "EndRoad").transform.position;
+			roadList.Add(passedRoad);
 		}
 	}
 
@@ -64,8 +63,7 @@ public class RoadPooling : MonoBehaviour {
 	void AddMoreRoadObjects() {
 		GameObject obj = Instantiate(Resources.Load(roadType)) as GameObject;
 		obj.transform.parent = roadParent.transform;
-		GameObject tempChild1 = FindChildObject(roadList[roadList.Count-1], "EndRoad");
-		obj.transform.position = tempChild1.transform.position;
+		obj.transform.position = FindChildObject(roadList[roadList.Count-1], "EndRoad").transform.position;
 		roadList.Add(obj);
 	}
 }
