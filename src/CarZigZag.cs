@@ -152,8 +152,8 @@ public class CarZigZag : MonoBehaviour {
 		if (collision.collider.tag == "Missile")
 		{
 			GamePlaySound.play("explosion");
-			GameObject expolsion = Instantiate(Resources.Load("Explosion")) as GameObject;
-			expolsion.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
+			GameObject explosion = Instantiate(Resources.Load("Explosion")) as GameObject;
+			explosion.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
 			// Reset the swerve flags so the pooled car can roll again on reuse.
 			switchLane = false;
 			checkOnce = false;

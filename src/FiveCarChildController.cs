@@ -33,8 +33,8 @@ public class FiveCarChildController : MonoBehaviour {
 	{
 		if (collision.collider.tag == "Missile")
 		{
-			GameObject expolsion = Instantiate(Resources.Load("Explosion")) as GameObject;
-			expolsion.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
+			GameObject explosion = Instantiate(Resources.Load("Explosion")) as GameObject;
+			explosion.transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
 			// A missile hit hides and disables this car; FiveCarManager turns it back on when the
 			// row is pooled.
 			this.enabled = false;

@@ -14,12 +14,12 @@ public class GoogleAdmobServicesScript : MonoBehaviour {
 	private string admobId = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
 
 	//Interstitial
-	private string admobInterstialId1 = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID_1";
-	private string admobInterstialId2 = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID_2";
+	private string admobInterstitialId1 = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID_1";
+	private string admobInterstitialId2 = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID_2";
 
-	private string admobInsterstialId;
+	private string admobInterstitialId;
 
-	private InterstitialAd interstitial;                                            //Intersitial
+	private InterstitialAd interstitial;                                            //Interstitial
 
 	private BannerView bannerView;                                                  //Banner
 
@@ -34,13 +34,13 @@ public class GoogleAdmobServicesScript : MonoBehaviour {
 		// About 80% of sessions use the first interstitial unit and the rest use the second.
 		if(UnityEngine.Random.value < 0.8f)
 		{
-			this.admobInsterstialId = admobInterstialId1;
+			this.admobInterstitialId = admobInterstitialId1;
 		}else
 		{
-			this.admobInsterstialId = admobInterstialId2;
+			this.admobInterstitialId = admobInterstitialId2;
 		}
 
-		this.interstitial = new InterstitialAd (admobInsterstialId);
+		this.interstitial = new InterstitialAd (admobInterstitialId);
 
 		AdRequest request = new AdRequest.Builder ().Build ();
 

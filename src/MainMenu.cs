@@ -153,14 +153,14 @@ public class MainMenu : MonoBehaviour {
 				GamePlaySound.play("ButtonClick");
 
 				// The ad result is only logged, and the menu carries on whatever the outcome.
-				UnityEngine.Advertisements.ShowOptions opti = new UnityEngine.Advertisements.ShowOptions();        // Create an instance of this class to serve as a wrapper for optional parameters
-				opti.pause = true;                                                                                 // Pass `true` to this variable to cause the application to pause while the ad is playing
-				opti.resultCallback = delegate(UnityEngine.Advertisements.ShowResult result)                        // Create a delegate that will be called with this object once the ad has played
+				UnityEngine.Advertisements.ShowOptions options = new UnityEngine.Advertisements.ShowOptions();     // Create an instance of this class to serve as a wrapper for optional parameters
+				options.pause = true;                                                                              // Pass `true` to this variable to cause the application to pause while the ad is playing
+				options.resultCallback = delegate(UnityEngine.Advertisements.ShowResult result)                     // Create a delegate that will be called with this object once the ad has played
 				{
 					UnityEngine.Debug.Log(result);                                                                 // Output the result to the console
 					return;
 				};
-				UnityEngine.Advertisements.Advertisement.Show(null, opti);                                            // Show an ad, passing this instance of showoptions
+				UnityEngine.Advertisements.Advertisement.Show(null, options);                                         // Show an ad, passing this instance of showoptions
 			}
 
 			if(GUI.Button(PseudoRect.SetRect(230,670,250,130), "", rateAppButtonStyle))
