@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static GameEventsManager.eGameEventSignals;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that the features rest on.</summary>
 public class RuleTests {
 
 	[Theory]

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static GameEventsManager.eGameEventSignals;
 
-/// <summary>One test a job of the game, through the scene as the example builds it.</summary>
-public class JobTests {
+/// <summary>One test for each feature of the game, through the scene as the example builds it.</summary>
+public class FeatureTests {
 
 	static readonly string[] MenuButtons = { "soundOnButtonStyle", "playButtonStyle", "scoreButtonStyle", "moreGamesButtonStyle", "rateAppButtonStyle" };
 
